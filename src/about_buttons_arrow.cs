@@ -1,0 +1,38 @@
+using UnityEngine;
+
+public class about_buttons_arrow : MonoBehaviour {
+    public static int showabout = 0;
+    void Start () 
+	{
+        // The sprite starts hidden and the flag is reset so a reload does not leave the arrow
+        // showing.
+        GetComponent<SpriteRenderer>().enabled = false;
+        showabout = 0;
+	}
+	
+	void OnMouseDown() 
+	{
+        
+        // This close path clears only the screen flag and its own flag, leaving the close button's
+        // flag as it was.
+        GetComponent<SpriteRenderer>().enabled = false;
+        about_screen.showabout = 0;
+        showabout = 0;
+	}
+    void Update()
+    {
+        if (showabout == 1) // show the about screen and a close button
+        {
+            GetComponent<SpriteRenderer>().enabled = true;
+            // Sort order 2 draws the arrow above the close button, which uses order 1 on the same
+            // layer.
+            GetComponent<SpriteRenderer>().sortingOrder = 2;
+            GetComponent<SpriteRenderer>().sortingLayerName = "UI";
+            
+        }
+        else
+        {
+            GetComponent<SpriteRenderer>().enabled = false;
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+using System.Collections;
+
+public class sceneload2 : MonoBehaviour {
+	
+	// Use this for initialization
+	void Start () 
+	{
+		
+	}
+
+	IEnumerator WaitForVO()
+	{
+		// Waits two seconds before fading out to scene 2.
+		yield return new WaitForSeconds(1+1);
+		fadeit.FadeOut(2);
+	}
+
+	void OnMouseDown ()
+	{
+		StartCoroutine(WaitForVO());
+	}
+	
+	void Update()
+	{
+		
+	}
+}
