@@ -13,10 +13,10 @@ public class about_buttons_arrow : MonoBehaviour {
 	void OnMouseDown() 
 	{
         
-        // This close path clears only the screen flag and its own flag, leaving the close button's
-        // flag as it was.
+        // Closing clears every about flag, so the panel, the close button and this arrow all hide.
         GetComponent<SpriteRenderer>().enabled = false;
         about_screen.showabout = 0;
+        about_buttons.showabout = 0;
         showabout = 0;
 	}
     void Update()

@@ -25,9 +25,9 @@ public class idleanimation : MonoBehaviour {
 
         // With timerspeed 20, a timer of 200 is reached after 10 seconds.
         timer = (int) (timerspeed * globaltime.timertest);
-        // Only indices 0 to 8 are checked, and an exact match is needed, so a frame whose tick
+        // All ten indices are checked, and an exact match is needed, so a frame whose tick
         // number is skipped misses that start or end.
-        for(int i = 0; i != 9; i++)
+        for(int i = 0; i != 10; i++)
         {
             // The trailing zeros fire an end, or a start for sequence 1, at tick 0, while the
             // scene is starting.

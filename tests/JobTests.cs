@@ -111,6 +111,20 @@ public class JobTests
     }
 
     [Fact]
+    public void AboutPanel_OpensFromMenuCorner_ArrowClosesAllOfIt()
+    {
+        Start(0);
+        Host.Do("click AboutCorner2");
+        Host.Do("wait 0.3");
+        Assert.Equal("BP17", Voice);
+        Assert.True(Shown("AboutScreen") && Shown("AboutCloseButton") && Shown("AboutArrow"));
+        Assert.Null(GameObject.Find("AboutCorner2"));
+        Host.Do("click AboutArrow");
+        Assert.False(Shown("AboutScreen") || Shown("AboutCloseButton") || Shown("AboutArrow"));
+        Assert.NotNull(GameObject.Find("AboutCorner2"));
+    }
+
+    [Fact]
     public void AboutPanel_OpensOnStage_CloseButtonClosesIt()
     {
         Start(1);
@@ -205,10 +219,14 @@ public class JobTests
     }
 
     [Fact]
-    public void Stage_CharactersSeqFlagsFollowTheirTicks()
+    public void Stage_CharactersSeqFlagsFollowTheirTicks_TenthEntryToo()
     {
         Start(1);
-        Host.Do("wait 10.1");
+        GameObject.Find("Character2").GetComponent<idleanimation>().seq1start[9] = 100;
+        Host.Do("wait 5.1");
+        Assert.True(Flag("Character2", "Seq1"));
+        Assert.False(Flag("Character1", "Seq1"));
+        Host.Do("wait 5");
         Assert.True(Flag("Character1", "Seq1"));
         Host.Do("wait 20");
         Assert.False(Flag("Character1", "Seq1"));
