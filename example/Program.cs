@@ -46,7 +46,7 @@ public static class Host
     }
 
     // The scene, each active object with something to show, and the fade overlay.
-    public static string Look()
+    static string Look()
     {
         StringBuilder text = new StringBuilder("scene " + Application.loadedLevel + "\n");
         foreach (GameObject o in made)
@@ -82,21 +82,25 @@ public static class Host
     // A 16-bit PCM WAV file's samples, or null where it has no data chunk.
     static AudioClip Wav(string name, byte[] b)
     {
-        int channels = 1, rate = 8000;
-        for (int at = 12; at + 8 <= b.Length; at += 8 + BitConverter.ToInt32(b, at + 4) + BitConverter.ToInt32(b, at + 4) % 2)
+        int channels = 1, rate = 8000, at = 12;
+        while (at + 8 <= b.Length)
         {
             string id = Encoding.ASCII.GetString(b, at, 4);
+            int size = BitConverter.ToInt32(b, at + 4);
             if (id == "fmt ")
             {
                 channels = BitConverter.ToInt16(b, at + 10);
                 rate = BitConverter.ToInt32(b, at + 12);
             }
-            if (id != "data") continue;
-            float[] data = new float[Math.Min(BitConverter.ToInt32(b, at + 4), b.Length - at - 8) / 2 / channels * channels];
-            for (int i = 0; i < data.Length; i++) data[i] = BitConverter.ToInt16(b, at + 8 + 2 * i) / 32768f;
-            AudioClip clip = AudioClip.Create(name, data.Length / channels, channels, rate, false);
-            clip.SetData(data, 0);
-            return clip;
+            if (id == "data")
+            {
+                float[] data = new float[Math.Min(size, b.Length - at - 8) / 2 / channels * channels];
+                for (int i = 0; i < data.Length; i++) data[i] = BitConverter.ToInt16(b, at + 8 + 2 * i) / 32768f;
+                AudioClip clip = AudioClip.Create(name, data.Length / channels, channels, rate, false);
+                clip.SetData(data, 0);
+                return clip;
+            }
+            at += 8 + size + size % 2;
         }
         return null;
     }
