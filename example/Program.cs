@@ -2,7 +2,6 @@
 // objects of scenes 0, 1 and 2 in code (Unity scene files are not written), loads scene 0 and turns
 // typed commands into input: dotnet run --project example [-- CLIPS]
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Text;
@@ -18,7 +17,6 @@ public static class Host
 {
     static string clips;
     static int slot;
-    static readonly List<GameObject> made = new List<GameObject>();
 
     public static void Start(string clipsFolder)
     {
@@ -49,7 +47,7 @@ public static class Host
     static string Look()
     {
         StringBuilder text = new StringBuilder("scene " + Application.loadedLevel + "\n");
-        foreach (GameObject o in made)
+        foreach (GameObject o in GameObject.all)
         {
             string shows = "";
             if (o.GetComponent<SpriteRenderer>() is SpriteRenderer r) shows += r.enabled ? " sprite shown" : " sprite hidden";
@@ -63,7 +61,6 @@ public static class Host
     static GameObject Make(string name, bool sprite = false, bool button = false)
     {
         GameObject o = new GameObject(name);
-        made.Add(o);
         if (sprite || button) o.AddComponent<SpriteRenderer>();
         if (button) o.AddComponent<Collider>().rect = new Rect(10 + slot % 8 * 95, 10 + slot++ / 8 * 60, 85, 50);
         return o;
@@ -108,7 +105,6 @@ public static class Host
     // What every scene has: the voice and its sounds, the click, the fader and the speed keys.
     static GameObject Common()
     {
-        made.Clear();
         slot = 0;
         GameObject audio = Sound("AudioManager");
         AudioManager manager = audio.AddComponent<AudioManager>();
