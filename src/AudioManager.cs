@@ -120,7 +120,6 @@ public class AudioManager : MonoBehaviour
                     QueuedVO.RemoveAt(0);
                 }
                 doInterruptQueue = false;
-                doInterruptMouthAnimation = false;
             }
             yield return new WaitForSeconds(0.1f);
         }
@@ -136,6 +135,9 @@ public class AudioManager : MonoBehaviour
         {
             sourceVO.volume = vo.volume;
             sourceVO.clip = vo.clip;
+            // The mouth interrupt is cleared only when the next clip starts, so the interrupted
+            // clip's mouth coroutine has seen it and stopped.
+            doInterruptMouthAnimation = false;
             StartCoroutine(PlayVOWithMouthAnimation(vo));
 
             return sourceVO.clip.length;
