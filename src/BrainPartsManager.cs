@@ -51,9 +51,9 @@ public class BrainPartsManager : MonoBehaviour
              Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began )
         {
 			// A touch position is used when there is a touch, otherwise the mouse position.
-			Vector2 vectoryeah = Input.touchCount > 0 ? Input.GetTouch (0).position : (Vector2)Input.mousePosition;
+			Vector2 touchPosition = Input.touchCount > 0 ? Input.GetTouch (0).position : (Vector2)Input.mousePosition;
 
-            Ray ray = Camera.main.ScreenPointToRay( vectoryeah );
+            Ray ray = Camera.main.ScreenPointToRay( touchPosition );
             // Every collider within 100 units along the ray is handled, so overlapping buttons can
             // each fire.
             RaycastHit[] hitList = Physics.RaycastAll(ray, 100.0f);

@@ -36,9 +36,9 @@ public class MenuManager : MonoBehaviour
         if ( Input.GetMouseButtonDown(0) ||
             Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began )
         {
-			Vector2 vectorouchposition = Input.touchCount > 0 ? Input.GetTouch (0).position : (Vector2)Input.mousePosition;
+			Vector2 touchPosition = Input.touchCount > 0 ? Input.GetTouch (0).position : (Vector2)Input.mousePosition;
 
-			Ray ray = Camera.main.ScreenPointToRay( vectorouchposition );
+			Ray ray = Camera.main.ScreenPointToRay( touchPosition );
             RaycastHit[] hitList = Physics.RaycastAll(ray, 100.0f);
 
             for( int i = 0; i < hitList.Length; i++)

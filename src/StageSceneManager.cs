@@ -16,8 +16,8 @@ public class StageSceneManager : MonoBehaviour
         if ( Input.GetMouseButtonDown(0) ||
              Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began )
         {
-			Vector2 vectoryeah = Input.touchCount > 0 ? Input.GetTouch (0).position : (Vector2)Input.mousePosition;
-            Ray ray = Camera.main.ScreenPointToRay( vectoryeah );
+			Vector2 touchPosition = Input.touchCount > 0 ? Input.GetTouch (0).position : (Vector2)Input.mousePosition;
+            Ray ray = Camera.main.ScreenPointToRay( touchPosition );
             RaycastHit[] hitList = Physics.RaycastAll(ray, 100.0f);
 
             for( int i = 0; i < hitList.Length; i++)
