@@ -12,7 +12,7 @@ public class sceneload2 : MonoBehaviour {
 	IEnumerator WaitForVO()
 	{
 		// Waits two seconds before fading out to scene 2.
-		yield return new WaitForSeconds(1+1);
+		yield return new WaitForSeconds(2);
 		fadeit.FadeOut(2);
 	}
 
