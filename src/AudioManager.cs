@@ -153,12 +153,12 @@ public class AudioManager : MonoBehaviour
     IEnumerator PlayVOWithMouthAnimation( AudioSource vo )
     {
         sourceVO.Play();
-        float duration = Time.time;
+        float timeToEnd = Time.time;
         if ( sourceVO != null && sourceVO.clip != null )
         {
-            duration += sourceVO.clip.length; 
+            timeToEnd += sourceVO.clip.length; 
         }
-        while( Time.time < duration && !doInterruptMouthAnimation )
+        while( Time.time < timeToEnd && !doInterruptMouthAnimation )
         {
             // Bins 1 to 62 are averaged, leaving out the first and last, and the mouth opens when
             // that average is above the threshold.
