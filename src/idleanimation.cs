@@ -24,7 +24,7 @@ public class idleanimation : MonoBehaviour {
     {
 
         // With timerspeed 20, a timer of 200 is reached after 10 seconds.
-        timer = (int) (timerspeed * globaltime.timertest);
+        timer = (int) (timerspeed * globaltime.sceneTime);
         // All ten indices are checked, and an exact match is needed, so a frame whose tick
         // number is skipped misses that start or end.
         for(int i = 0; i != 10; i++)
