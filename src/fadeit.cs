@@ -4,10 +4,10 @@ public class fadeit : MonoBehaviour
 {
     public Texture2D blackScreen;
     /// <summary>
-    /// fadeTime2 is a static copy so the static FadeIn and FadeOut can reach the inspector value.
+    /// staticFadeTime is a static copy so the static FadeIn and FadeOut can reach the inspector value.
     /// </summary>
     public float fadeTime = 0.1f;
-    public static float fadeTime2;
+    public static float staticFadeTime;
     public static bool fadeIn = true;
     private static float timer;
     public static int leveltodo;
@@ -15,18 +15,18 @@ public class fadeit : MonoBehaviour
 	private Color color = Color.black;
 
 	void  Start (){
-	    fadeTime2 = fadeTime;
+	    staticFadeTime = fadeTime;
         showabout = 0;
 	}
 	 
 	public static void FadeIn (){
-		timer = fadeTime2;
+		timer = staticFadeTime;
 		fadeIn = true;
 		 
 	}
 	 
 	public static void FadeOut (int level){
-		timer = fadeTime2;
+		timer = staticFadeTime;
 		fadeIn = false; 
         leveltodo = level;
 	}
@@ -35,10 +35,10 @@ public class fadeit : MonoBehaviour
 		// Alpha goes from 1 to 0 while fading in, e.g. with a fade time of 0.1 and a timer of
 		// 0.05, alpha is 0.5.
 		if (fadeIn)
-			color.a = timer / fadeTime2;
+			color.a = timer / staticFadeTime;
 		 else 
 		{
-			color.a = 1 - (timer / fadeTime2);
+			color.a = 1 - (timer / staticFadeTime);
 			// Once the fade-out is fully black, the fade-in is rearmed before the scene loads so
 			// the new scene opens fading in.
 			if (timer <= 0)
